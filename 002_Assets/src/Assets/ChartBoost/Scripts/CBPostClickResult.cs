@@ -1,0 +1,9 @@
+namespace ChartboostSDK
+{
+	public enum CBClickError {
+		UriInvalid,
+		UriUnrecognized,
+		AgeGateFailure,
+		Internal
+	}
+}

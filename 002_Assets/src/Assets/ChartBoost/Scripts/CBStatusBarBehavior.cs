@@ -1,0 +1,8 @@
+namespace ChartboostSDK
+{
+public enum CBStatusBarBehavior {
+		Ignore,
+		RespectButtons,
+		Respect
+	}
+}

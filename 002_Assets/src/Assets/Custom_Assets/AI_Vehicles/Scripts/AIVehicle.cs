@@ -1,0 +1,228 @@
+using UnityEngine;
+
+public class AIVehicle : MonoBehaviour {
+
+	float CurrentSpeed;
+
+	float SpeedHorizontal = 0.5f;
+	float SpeedVertical = 1.5f;
+	int RPM_Factor = 10;
+
+	float LeftTrack=164;
+	float CenterTrack=178;
+	float RightTrack=194;
+	
+	float PositionY=8.8f;
+	
+	GameObject WheelFL;
+	GameObject WheelFR;
+	GameObject WheelRL;
+	GameObject WheelRR;
+	
+	float CurrentSpeedVertical;
+	float CurrentSpeedHorizontal;
+	
+	ObstacleSensor obstacleSensor;
+
+	float TargetTrack;
+
+	bool isSteering = false;
+	bool isBrake = false;
+
+	GameObject UserVehicle;
+	Vector3 DistanceFromUserVehicle;
+	AICarSpawnController SpawnController;
+
+        public GameObject rickshaw;
+        GUIControl guiControl;
+
+	void Start () 
+	{
+           guiControl = rickshaw.GetComponent<GUIControl>();
+		obstacleSensor = this.gameObject.GetComponent<ObstacleSensor>();
+		UserVehicle = GameObject.Find("RickShaw");
+		SpawnController = UserVehicle.GetComponent<AICarSpawnController>();
+		
+		CurrentSpeedVertical = SpeedVertical;
+		CurrentSpeedHorizontal = 0;
+		
+		WheelFL = GetChildGameObject(this.gameObject,"WheelFL");
+		WheelFR = GetChildGameObject(this.gameObject,"WheelFR");
+		WheelRL = GetChildGameObject(this.gameObject,"WheelRL");
+		WheelRR = GetChildGameObject(this.gameObject,"WheelRR");
+	}
+	
+	void Update () 
+	{
+          if(guiControl.isPause || guiControl.isGameOver){
+           return;
+               }
+		SetPosition();
+		AccelerateVehicle();
+		SteeringControl();
+		BrakingEffect();
+		
+		DistanceFromUserVehicle = UserVehicle.transform.position - transform.position;
+		if( (DistanceFromUserVehicle.z < -SpawnController.FrontMaxDistance) || (DistanceFromUserVehicle.z > SpawnController.BackMaxDistance) )
+		{
+			Destroy(this.gameObject);
+			AICarSpawnController.CarCounter--;
+		}
+
+		if(this.gameObject.transform.position.y<0)
+		{
+			Destroy(this.gameObject);
+			AICarSpawnController.CarCounter--;
+		}
+	}
+	
+	void AccelerateVehicle()
+	{
+		WheelFL.transform.Rotate(-RPM_Factor, 0, 0);
+		WheelFR.transform.Rotate(-RPM_Factor, 0, 0);
+		WheelRL.transform.Rotate(-RPM_Factor, 0, 0);
+		WheelRR.transform.Rotate(-RPM_Factor, 0, 0);
+		
+		transform.Translate(CurrentSpeedHorizontal, 0, CurrentSpeedVertical);
+	}
+	
+	void SteeringControl()
+	{
+		if(obstacleSensor.FrontSensor() && isSteering == false)
+		{
+			isBrake = true;
+			
+			if(transform.position.x >=(LeftTrack-6) && transform.position.x <=(LeftTrack+6))
+			{
+				if(obstacleSensor.RightSideSensor())
+				{
+					isBrake = true;
+				}
+				else
+				{
+					CurrentSpeedHorizontal = SpeedHorizontal;
+					TargetTrack = CenterTrack;
+					isSteering = true;
+				}
+				
+			}
+			
+			if(transform.position.x >=(RightTrack-6) && transform.position.x <=(RightTrack+6))
+			{
+				if(obstacleSensor.LeftSideSensor())
+				{
+					isBrake = true;
+				}
+				else
+				{
+					CurrentSpeedHorizontal = -SpeedHorizontal;
+					TargetTrack = CenterTrack;
+					isSteering = true;
+				}
+				
+			}
+			
+			if(transform.position.x >=(CenterTrack-6) && transform.position.x <=(CenterTrack+6))
+			{
+				if(obstacleSensor.LeftSideSensor() && obstacleSensor.RightSideSensor())
+				{
+					isBrake = true;
+				}
+				else if(obstacleSensor.LeftSideSensor())
+				{
+					CurrentSpeedHorizontal = SpeedHorizontal;
+					TargetTrack = RightTrack;
+					isSteering = true;
+				}
+				else if(obstacleSensor.RightSideSensor())
+				{
+					CurrentSpeedHorizontal = -SpeedHorizontal;
+					TargetTrack = LeftTrack;
+					isSteering = true;
+				}
+				else
+				{
+					int RandomValue = UnityEngine.Random.Range(0,2);
+					if(RandomValue==1)
+					{
+						TargetTrack = LeftTrack;
+						CurrentSpeedHorizontal = -SpeedHorizontal;
+					}
+					else
+					{
+						TargetTrack = RightTrack;
+						CurrentSpeedHorizontal = SpeedHorizontal;
+					}
+					
+					isSteering = true;
+				}
+				
+			}
+			
+		}
+		else
+		{
+			isBrake = false;
+		}
+		
+		if(transform.position.x >= TargetTrack-SpeedHorizontal && transform.position.x <= TargetTrack+SpeedHorizontal )
+		{
+			CurrentSpeedHorizontal =0;
+			isSteering = false;
+		}
+	}
+
+	void SetPosition()
+	{
+		if(transform.position.x < LeftTrack)
+		{
+			transform.position = new Vector3(LeftTrack, transform.position.y, transform.position.z);
+		}
+		
+		if(transform.position.x > RightTrack)
+		{
+			transform.position = new Vector3(RightTrack, transform.position.y, transform.position.z);
+		}
+		
+		if(transform.position.y > PositionY)
+		{
+			transform.position = new Vector3(transform.position.x, PositionY, transform.position.z);
+		}
+	}
+
+	void BrakingEffect()
+	{
+		if(isBrake)
+		{
+			CurrentSpeedVertical = 0;
+		}
+		else
+		{
+			CurrentSpeedVertical = SpeedVertical;
+		}
+	}
+
+	void OnCollisionEnter (Collision other) 
+	{
+		if (other.gameObject.tag == "TrafficVehicle") 
+		{
+			Destroy(this.gameObject);
+			AICarSpawnController.CarCounter--;
+		}
+	}
+
+	public GameObject GetChildGameObject(GameObject ParentGameObject, string ChildName)
+	{
+		Transform[] allChildren = ParentGameObject.transform.GetComponentsInChildren<Transform>();
+		foreach (Transform child in allChildren) 
+		{
+			if(child.gameObject.name == ChildName)
+			{
+				return child.gameObject;
+			}
+		}
+		
+		return null;
+	}
+	
+}

@@ -1,0 +1,8 @@
+namespace GoogleMobileAds.Api
+{
+	public enum AdPosition
+    {
+		Top,
+		Bottom
+    }
+}

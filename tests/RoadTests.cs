@@ -81,6 +81,7 @@ public class RoadTests : Play
 		Wall(drive.transform.position + new Vector3(0, 0, 8), new Vector3(10, 6, 2));
 		while (Named("Spark(Clone)").Length == 0) Run();
 		Assert.True(drive.CurrentSpeed < 0.01f);
+		Assert.Equal("collision", drive.audio.lastOneShot.name);
 		Assert.InRange(Named("Spark(Clone)")[0].transform.position.z, drive.transform.position.z, drive.transform.position.z + 9);
 		Run(48);
 		Assert.False(gui.isGameOver);
@@ -103,6 +104,7 @@ public class RoadTests : Play
 		Assert.True(floated);
 		Assert.True(score.CurrentScore > 0);
 		Assert.Equal("Score: " + score.CurrentScore.ToString("F0"), score.score.text);
+		Assert.Equal("score", score.audio.lastOneShot.name);
 	}
 
 	[Fact]
@@ -126,6 +128,9 @@ public class RoadTests : Play
 		Assert.True(gui.isPause);
 		Assert.Equal(0, Time.timeScale);
 		Assert.NotNull(Drawn("pauseMenu"));
+		GameObject[] traffic = Engine.objects.Where(o => o.tag == "TrafficVehicle").ToArray();
+		Run(100);
+		Assert.Empty(Engine.objects.Where(o => o.tag == "TrafficVehicle").Except(traffic));
 		Press("resume");
 		Assert.False(gui.isPause);
 		Assert.Equal(1, Time.timeScale);

@@ -47,7 +47,7 @@ namespace UnityEngine
 		public bool HitTest(Vector3 screenPosition) { return pixelInset.Contains(screenPosition); }
 	}
 
-	public enum AndroidActivityIndicatorStyle { DontShow = -1, Large = 0 }
+	public enum AndroidActivityIndicatorStyle { Large }
 
 	// The device's activity indicator: there is no device, so nothing shows
 	public static class Handheld

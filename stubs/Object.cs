@@ -8,9 +8,8 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		string objectName;
 		internal bool destroyed;
-		public virtual string name { get { return objectName; } set { objectName = value; } }
+		public string name;
 
 		public static Object Instantiate(Object original) { return Engine.Clone((GameObject)original); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
@@ -31,7 +30,6 @@ namespace UnityEngine
 			return Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().FirstOrDefault();
 		}
 		internal Object Copy() { return (Object)MemberwiseClone(); }
-		public override string ToString() { return name; }
 	}
 
 	public sealed class GameObject : Object
@@ -73,7 +71,6 @@ namespace UnityEngine
 	public class Component : Object
 	{
 		public GameObject gameObject { get; internal set; }
-		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public Transform transform { get { return gameObject.transform; } }
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public bool active { get { return gameObject.active; } set { gameObject.active = value; } }

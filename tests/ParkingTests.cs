@@ -79,7 +79,7 @@ public class ParkingTests : Play
 		Assert.Equal(1, Time.timeScale);
 		Run();
 		Assert.False(car.LevelCompleted);
-		Assert.NotNull(Drawn("brake"));
+		Assert.All(new[] { "brake", "race", "timer", "Coin", "Heart", "pause" }, texture => Assert.NotNull(Drawn(texture)));
 	}
 
 	[Fact]

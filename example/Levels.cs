@@ -137,7 +137,8 @@ public static class Levels
 		Box(Make("concrete", new Vector3(1140, 2, 1166.75f)), new Vector3(2, 4, 20));
 	}
 
-	// A parking car: wheels, park points at its four corners, brake lights and the textures that it draws
+	// A parking car: wheels (facing the car's Y angle: its model is turned about X), park points at its four corners,
+	// brake lights and the textures that it draws
 	static SmallCarControlScript Car(string name, Vector3 position, Vector3 eulerAngles)
 	{
 		GameObject g = Make(name, position);
@@ -153,6 +154,7 @@ public static class Levels
 		{
 			Vector3 corner = position + new Vector3(i % 2 == 0 ? -1.5f : 1.5f, 0, i < 2 ? 3 : -3);
 			GameObject wheel = Make(WheelNames[i], corner, g.transform);
+			wheel.transform.eulerAngles = new Vector3(0, eulerAngles.y, 0);
 			type.GetField(WheelNames[i]).SetValue(car, wheel.AddComponent<WheelCollider>());
 			type.GetField(WheelNames[i] + "Trans").SetValue(car, wheel.transform);
 			type.GetField(WheelNames[i].Substring(5) + "ParkObj").SetValue(car, Make(WheelNames[i].Substring(5) + "ParkObj", corner, g.transform).transform);

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): box colliders, ray and sphere casts, sweeps and contacts.
-// A BoxCollider is an axis-aligned box at its object's world position; bodies have no forces (no physics engine).
+// A BoxCollider is an axis-aligned box at its object's world position; bodies have no forces (no physics engine),
+// but a body on WheelColliders rolls on level ground the way its wheels face.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -129,6 +130,23 @@ namespace UnityEngine
 				far = Math.Min(far, Math.Max(t1, t2));
 			}
 			return inside ? 0 : near <= far ? near : -1;
+		}
+
+		// After FixedUpdate: each body whose children hold WheelColliders rolls along the way they face at their mean
+		// motorTorque / 10 units a second (none while a wheel brakes), turning right by their mean steerAngle x speed degrees a second
+		internal static void Roll()
+		{
+			foreach (Rigidbody body in Engine.objects.Where(o => o.activeInHierarchy && !o.dying).Select(o => o.rigidbody).Where(b => b != null).ToList())
+			{
+				WheelCollider[] wheels = body.GetComponentsInChildren<WheelCollider>();
+				if (wheels.Length == 0) continue;
+				Vector3 heading = wheels.Aggregate(Vector3.zero, (sum, w) => sum + w.transform.forward);
+				heading.y = 0;
+				float speed = wheels.Any(w => w.brakeTorque > 0) ? 0 : wheels.Average(w => w.motorTorque) / 10;
+				body.velocity = heading.normalized * speed;
+				body.transform.rotation = Quaternion.Euler(0, wheels.Average(w => w.steerAngle) * speed * Time.deltaTime, 0) * body.transform.rotation;
+				body.transform.position += body.velocity * Time.deltaTime;
+			}
 		}
 
 		static HashSet<Tuple<BoxCollider, BoxCollider>> touching = new HashSet<Tuple<BoxCollider, BoxCollider>>();

@@ -7,7 +7,7 @@ public class ParkingTests : Play
 
 	public ParkingTests() : base(2) { car = Find<SmallCarControlScript>(); }
 
-	// Stands in for the physics engine driving the car there
+	// Puts the car where driving would take it
 	void MoveTo(float x, float z) { car.transform.position = new Vector3(x, 2, z); }
 
 	[Fact]
@@ -61,15 +61,14 @@ public class ParkingTests : Play
 	[Fact]
 	public void ACoinScoresAndParkingInTheZoneCompletesTheLevelWhoseNextMovesOn()
 	{
-		MoveTo(1149.7f, 1158);
-		Run(2);
+		Input.axes["Vertical"] = 1;
+		Run(100);
 		Assert.Equal(1, car.Coins);
 		Assert.Equal(100, SmallCarControlScript.Total_Score);
 		Assert.Null(GameObject.Find("Coin"));
 		Assert.Equal("1", Drawn("1").text);
 
-		MoveTo(1149.7f, 1151);
-		string said = Output(() => Run());
+		string said = Output(() => Run(50));
 		Assert.Equal(1, Level_Control.Levelno);
 		Assert.NotNull(Drawn("LevelCompTex"));
 		Assert.Equal(0, Time.timeScale);

@@ -22,6 +22,7 @@ public class ParkingTests : Play
 		Run();
 		Assert.Equal(100, car.WheelRR.brakeTorque);
 		Assert.Equal(0, car.WheelRL.motorTorque);
+		Assert.Equal(0, car.WheelFL.motorTorque);
 		Assert.True(car.brakeLightleft.renderer.enabled && car.brakeLightRight.renderer.enabled);
 		Input.SetKey(KeyCode.Space, false);
 		Run(2);
@@ -40,6 +41,7 @@ public class ParkingTests : Play
 		Touch(TouchPhase.Stationary, 612, 396);
 		Run(2);
 		Assert.Equal(100, car.WheelRL.brakeTorque);
+		Assert.Equal(0, car.WheelFL.motorTorque);
 		Touch(TouchPhase.Ended, 612, 396);
 		Run(2);
 		Assert.Equal(0, car.WheelRL.brakeTorque);
@@ -61,6 +63,8 @@ public class ParkingTests : Play
 	[Fact]
 	public void ACoinScoresAndParkingInTheZoneCompletesTheLevelWhoseNextMovesOn()
 	{
+		// Ground under all: the level completes only once every wheel is over the zone
+		Wall(new Vector3(1150, -1, 1160), new Vector3(100, 1, 100));
 		Input.axes["Vertical"] = 1;
 		Run(100);
 		Assert.Equal(1, car.Coins);
@@ -117,6 +121,13 @@ public class ParkingTests : Play
 		Assert.NotNull(Drawn("40"));
 		MoveTo(1142, 1166.75f);
 		Run();
+		Assert.True(GameManager.GAME_OVER);
+
+		// A level loaded 40 s or more after the game began counts down from 40 all the same
+		Engine.Load(2);
+		Run();
+		Assert.NotNull(Drawn("40"));
+		Run(2010);
 		Assert.True(GameManager.GAME_OVER);
 	}
 

@@ -152,7 +152,7 @@ public class SmallCarControlScript : MonoBehaviour
 	{
 		HeyzapAds.start("YOUR_HEYZAP_PUBLISHER_ID", HeyzapAds.FLAG_NO_OPTIONS);
 
-		StartTime = 40;  		//At the Beginning of the game the Starttime is 40 Secs
+		StartTime = (int)(40 + Time.time);  		//At the Beginning of the game the Starttime is 40 Secs
 		brakeLightleft.renderer.enabled = false;
 		brakeLightRight.renderer.enabled = false;
 
@@ -260,6 +260,8 @@ public class SmallCarControlScript : MonoBehaviour
 			WheelRL.brakeTorque = 100;
 			WheelRR.motorTorque = 0;
 			WheelRL.motorTorque = 0;
+			WheelFR.motorTorque = 0;
+			WheelFL.motorTorque = 0;
 		}
 
 		if(Input.GetKey(KeyCode.Space))					// Press Space for Brake
@@ -270,12 +272,14 @@ public class SmallCarControlScript : MonoBehaviour
 			WheelRL.brakeTorque = 100;
 			WheelRR.motorTorque = 0;
 			WheelRL.motorTorque = 0;
+			WheelFR.motorTorque = 0;
+			WheelFL.motorTorque = 0;
 			print("Brake Pressed");
 		}
 		else if(Input.GetKeyUp(KeyCode.Space))
 		{
-			brakeLightleft.renderer.enabled = true;
-			brakeLightRight.renderer.enabled = true;
+			brakeLightleft.renderer.enabled = false;
+			brakeLightRight.renderer.enabled = false;
 			print("Brake Up");
 		}
 		else
@@ -369,11 +373,11 @@ public class SmallCarControlScript : MonoBehaviour
 
 	
 							//Raycast Detection for the Wheels are in the Trigger Colider
-		RaycastHit hit1 = new RaycastHit();
-		if(Physics.Raycast(FLParkObj.position,Vector3.down,out hit1) && Physics.Raycast(FRParkObj.position,Vector3.down,out hit1) && Physics.Raycast(RRParkObj.position,Vector3.down,out hit1)
-		   && Physics.Raycast(RLParkObj.position,Vector3.down,out hit1))
+		RaycastHit hit1 = new RaycastHit(), hit2, hit3, hit4;
+		if(Physics.Raycast(FLParkObj.position,Vector3.down,out hit1) && Physics.Raycast(FRParkObj.position,Vector3.down,out hit2) && Physics.Raycast(RRParkObj.position,Vector3.down,out hit3)
+		   && Physics.Raycast(RLParkObj.position,Vector3.down,out hit4))
 		{
-			if(hit1.collider.gameObject.tag == "parking")
+			if(hit1.collider.gameObject.tag == "parking" && hit2.collider.gameObject.tag == "parking" && hit3.collider.gameObject.tag == "parking" && hit4.collider.gameObject.tag == "parking")
 			{
 				Success = true;							
 				if(hit1.collider.gameObject.name == "Park_ColiderLevel1")

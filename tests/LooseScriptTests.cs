@@ -15,7 +15,7 @@ public class LooseScriptTests : Play
 		Run(20);
 		float z = car.transform.position.z;
 		Run();
-		Assert.Equal(2.02f, car.transform.position.z - z, 3);
+		Assert.Equal(2 * 0.02f, car.transform.position.z - z, 3);
 		Input.acceleration = new Vector3(0.5f, 0, 0);
 		Run();
 		Assert.Equal(0.4f, car.transform.position.x, 3);

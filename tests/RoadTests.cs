@@ -156,7 +156,7 @@ public class RoadTests : Play
 		Assert.NotNull(Drawn("Distance Covered: 250m"));
 		Assert.NotNull(Drawn("Overtake Score: 0"));
 		Assert.NotNull(Drawn("Total Score: 250"));
-		Assert.NotNull(Drawn("Best Score: 0"));
+		Assert.NotNull(Drawn("Best Score: 250"));
 		Assert.Equal(250, PlayerPrefs.GetInt("BestScore", 0));
 		Press("restart");
 		Run();

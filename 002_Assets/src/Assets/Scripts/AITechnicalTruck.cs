@@ -45,7 +45,7 @@ public class AITechnicalTruck : MonoBehaviour {
             Destroy(gameObject);
             AICarSpawnController.CarCounter--;
         }
-        if (gameObject.transform.position.y<0)
+        else if (gameObject.transform.position.y<0)
         {
             Destroy(gameObject);
             AICarSpawnController.CarCounter--;
@@ -135,10 +135,11 @@ public class AITechnicalTruck : MonoBehaviour {
         }
     }
     void OnCollisionEnter(Collision other) {
-        if (other.gameObject.tag=="TrafficVehicle"&&DestroyCounter<1f)
+        if (other.gameObject.tag=="TrafficVehicle"&&DestroyCounter<1f&&enabled)
         {
             Destroy(gameObject);
             AICarSpawnController.CarCounter--;
+            enabled = false;
         }
     }
 }

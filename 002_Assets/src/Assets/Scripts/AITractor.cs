@@ -41,7 +41,7 @@ public class AITractor : MonoBehaviour {
             Destroy(gameObject);
             AICarSpawnController.CarCounter--;
         }
-        if (gameObject.transform.position.y<0)
+        else if (gameObject.transform.position.y<0)
         {
             Destroy(gameObject);
             AICarSpawnController.CarCounter--;
@@ -127,10 +127,11 @@ public class AITractor : MonoBehaviour {
         }
     }
     void OnCollisionEnter(Collision other) {
-        if (other.gameObject.tag=="TrafficVehicle"&&DestroyCounter<1f)
+        if (other.gameObject.tag=="TrafficVehicle"&&DestroyCounter<1f&&enabled)
         {
             Destroy(gameObject);
             AICarSpawnController.CarCounter--;
+            enabled = false;
         }
     }
 }

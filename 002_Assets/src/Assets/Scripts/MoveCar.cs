@@ -22,6 +22,6 @@ public class MoveCar : MonoBehaviour
         {
             Y_Pos = Input.acceleration.x * CurrentSpeed / maxSpeed * 40;
         }
-        transform.Translate(new Vector3(Y_Pos * Time.deltaTime, 0, CurrentSpeed + Time.deltaTime));
+        transform.Translate(new Vector3(Y_Pos * Time.deltaTime, 0, CurrentSpeed * Time.deltaTime));
     }
 }

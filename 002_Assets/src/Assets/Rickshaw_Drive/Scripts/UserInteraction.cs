@@ -128,7 +128,9 @@ public class UserInteraction : MonoBehaviour
 								}
 								LastDifference = UserZValue - AIZValue ;
 				
-						} 
+						} else {
+								isOvertake = false ;
+						}
 
 				}else {
 						isOvertake = false ;

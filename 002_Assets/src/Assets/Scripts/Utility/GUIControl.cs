@@ -102,7 +102,7 @@ public class GUIControl : MonoBehaviour{
 				isGameOverAds = false;
 				print ("heyzapads");
 			}
-			if(ScoreScript.CurrentScore + transform.position.z - 100 >PlayerPrefs.GetInt("BestScoreLast", 0 ))
+			if(ScoreScript.CurrentScore + transform.position.z - 100 >PlayerPrefs.GetInt("BestScore", 0 ))
 		{
 			PlayerPrefs.SetInt("BestScore",(int) (ScoreScript.CurrentScore+ transform.position.z - 100) );
 			PlayerPrefs.Save();
@@ -169,7 +169,7 @@ public class GUIControl : MonoBehaviour{
 			GUI.Label(new Rect((float)(Screen.width/8), Screen.height/2.7f, 300, 300), "Distance Covered: " + (transform.position.z - 100).ToString("F0") + "m");
 			GUI.Label(new Rect((float)(Screen.width/2), Screen.height/2.7f, 300, 300), "Overtake Score: " + ScoreScript.CurrentScore.ToString("F0"));
 			GUI.Label(new Rect((float)(Screen.width/8), Screen.height/2f, 300, 300), "Total Score: " + (ScoreScript.CurrentScore + transform.position.z - 100).ToString("F0"));
-			GUI.Label(new Rect((float)(Screen.width/2), Screen.height/2f, 300, 300), "Best Score: " + PlayerPrefs.GetInt("BestScoreLast", 0));
+			GUI.Label(new Rect((float)(Screen.width/2), Screen.height/2f, 300, 300), "Best Score: " + PlayerPrefs.GetInt("BestScore", 0));
 		}
 	}
 

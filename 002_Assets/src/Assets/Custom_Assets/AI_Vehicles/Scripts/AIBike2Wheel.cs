@@ -56,7 +56,7 @@ public class AIBike2Wheel : MonoBehaviour {
 			AICarSpawnController.CarCounter--;
 		}
 
-		if(this.gameObject.transform.position.y<0)
+		else if(this.gameObject.transform.position.y<0)
 		{
 			Destroy(this.gameObject);
 			AICarSpawnController.CarCounter--;
@@ -194,18 +194,20 @@ public class AIBike2Wheel : MonoBehaviour {
 	{
 		StayTime = Time.time + 2f;
 
-		if(other.gameObject.tag == "TrafficVehicle" && DestroyCounter < 1) 
+		if(other.gameObject.tag == "TrafficVehicle" && DestroyCounter < 1 && enabled) 
 		{
 			Destroy(this.gameObject);
 			AICarSpawnController.CarCounter--;
+			enabled = false;
 		}
 	}
 	void OnCollisionStay (Collision other) 
 	{
-		if (other.gameObject.tag == "TrafficVehicle" && StayTime < Time.time)
+		if (other.gameObject.tag == "TrafficVehicle" && StayTime < Time.time && enabled)
 		{
 			Destroy(this.gameObject);
 			AICarSpawnController.CarCounter--;
+			enabled = false;
 		} 
 	}
 

@@ -60,7 +60,7 @@ public class AIBulldozer : MonoBehaviour {
 			AICarSpawnController.CarCounter--;
 		}
 		
-		if(this.gameObject.transform.position.y<0)
+		else if(this.gameObject.transform.position.y<0)
 		{
 			Destroy(this.gameObject);
 			AICarSpawnController.CarCounter--;
@@ -195,10 +195,11 @@ public class AIBulldozer : MonoBehaviour {
 	
 	void OnCollisionEnter (Collision other) 
 	{
-		if(other.gameObject.tag == "TrafficVehicle" && DestroyCounter < 1) 
+		if(other.gameObject.tag == "TrafficVehicle" && DestroyCounter < 1 && enabled) 
 		{
 			Destroy(this.gameObject);
 			AICarSpawnController.CarCounter--;
+			enabled = false;
 		}
 	}
 	

@@ -59,7 +59,7 @@ public class AIBus : MonoBehaviour {
 			AICarSpawnController.CarCounter--;
 		}
 		
-		if(this.gameObject.transform.position.y<0)
+		else if(this.gameObject.transform.position.y<0)
 		{
 			Destroy(this.gameObject);
 			AICarSpawnController.CarCounter--;
@@ -194,10 +194,11 @@ public class AIBus : MonoBehaviour {
 	
 	void OnCollisionEnter (Collision other) 
 	{
-		if(other.gameObject.tag == "TrafficVehicle" && DestroyCounter < 1) 
+		if(other.gameObject.tag == "TrafficVehicle" && DestroyCounter < 1 && enabled) 
 		{
 			Destroy(this.gameObject);
 			AICarSpawnController.CarCounter--;
+			enabled = false;
 		}
 	}
 	

@@ -69,7 +69,7 @@ public class AIVehicle : MonoBehaviour {
 			AICarSpawnController.CarCounter--;
 		}
 
-		if(this.gameObject.transform.position.y<0)
+		else if(this.gameObject.transform.position.y<0)
 		{
 			Destroy(this.gameObject);
 			AICarSpawnController.CarCounter--;
@@ -204,10 +204,11 @@ public class AIVehicle : MonoBehaviour {
 
 	void OnCollisionEnter (Collision other) 
 	{
-		if (other.gameObject.tag == "TrafficVehicle") 
+		if (other.gameObject.tag == "TrafficVehicle" && enabled) 
 		{
 			Destroy(this.gameObject);
 			AICarSpawnController.CarCounter--;
+			enabled = false;
 		}
 	}
 

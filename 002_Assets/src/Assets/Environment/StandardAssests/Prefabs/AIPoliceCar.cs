@@ -53,7 +53,7 @@ public class AIPoliceCar : MonoBehaviour {
 			Destroy(gameObject);
 			AICarSpawnController.CarCounter--;
 		}
-		if (gameObject.transform.position.y < 0.0f) {
+		else if (gameObject.transform.position.y < 0.0f) {
 			Destroy(gameObject);
 			AICarSpawnController.CarCounter--;
 		}
@@ -147,9 +147,10 @@ public class AIPoliceCar : MonoBehaviour {
 
 	void OnCollisionEnter(Collision other){
 		if (other.gameObject.tag == "TrafficVehicle") {
-			if(DestroyCounter < 1.0f){
+			if(DestroyCounter < 1.0f && enabled){
 				Destroy(gameObject);
 				AICarSpawnController.CarCounter --;
+				enabled = false;
 			}
 		}
 	}

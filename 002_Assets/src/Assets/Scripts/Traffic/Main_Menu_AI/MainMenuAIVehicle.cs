@@ -44,7 +44,7 @@ public class MainMenuAIVehicle : MonoBehaviour
 			MainMenuAISpawnController.CarCounter--;
 		}
 		
-		if(gameObject.transform.position.y < 0)
+		else if(gameObject.transform.position.y < 0)
 		{
 			Destroy(this.gameObject);
 			MainMenuAISpawnController.CarCounter--;

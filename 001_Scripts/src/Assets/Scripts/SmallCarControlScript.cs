@@ -104,7 +104,7 @@ public class SmallCarControlScript : MonoBehaviour
 	[System.NonSerialized]
 	public static int Total_Score;
 	private bool Onetime = false;
-	private float tempFloat = 0f;
+	private float CountedScore = 0f;
 
 	public AudioSource shot;
 	public AudioClip coinSound;
@@ -550,8 +550,8 @@ public class SmallCarControlScript : MonoBehaviour
 
 		isAdudioPlay = false;
 
-		if(tempFloat <= Total_Score )
-			tempFloat += 0.9f;
+		if(CountedScore <= Total_Score )
+			CountedScore += 0.9f;
 
 		Time.timeScale = 0;
 	    GUI.DrawTexture(LevelCompRect,LevelCompTex);			
@@ -559,9 +559,8 @@ public class SmallCarControlScript : MonoBehaviour
 		if(GUI.Button(new Rect(w * 0.52f , h * 0.47f, w * 0.1f , w *0.1f), NextTex))
 		{
 			
-			int a = Level_Control.Levelno;
 
-			switch(a)
+			switch(Level_Control.Levelno)
 			{
 				case 1:		
 					StartTime = (int)(40 + Time.time);
@@ -630,15 +629,14 @@ public class SmallCarControlScript : MonoBehaviour
 			}
 			Success = false;
 		}
-		int tempHelp = (int) (tempFloat);							// This is for the Subtraction of Score GUI Animation
+		int shownScore = (int)CountedScore;							// This is for the Subtraction of Score GUI Animation
 		// Restart Button
 		if(GUI.Button(new Rect(w * 0.36f , h * 0.47f, w * 0.1f , w *0.1f), RestartTex))
 		{
 			Level_Control.Levelno -= 1;
 				print("" + Level_Control.Levelno);
-				int a = Level_Control.Levelno;
 				
-				switch(a)
+				switch(Level_Control.Levelno)
 				{
 				case 0:
 					StartTime = (int)(40 + Time.time);
@@ -706,7 +704,7 @@ public class SmallCarControlScript : MonoBehaviour
 		
 				}
 		}
-		GUI.Label(new Rect(w * 0.65f , h * 0.5f , w * 0.1f , h * 0.2f), string.Empty + tempHelp,style);
+		GUI.Label(new Rect(w * 0.65f , h * 0.5f , w * 0.1f , h * 0.2f), string.Empty + shownScore,style);
 		PlayerPrefs.SetInt("Levels",Application.loadedLevel + 1);
 	}
 
@@ -727,8 +725,7 @@ public class SmallCarControlScript : MonoBehaviour
 		
 		if(GUI.Button(new Rect(w * 0.39f , h * 0.47f, w * 0.1f , w *0.1f), RestartTex))
 		{
-			int a = Level_Control.Levelno;
-			switch(a)
+			switch(Level_Control.Levelno)
 			{
 
 					case 0:
@@ -805,8 +802,7 @@ public class SmallCarControlScript : MonoBehaviour
 		// Restart Button
 		if(GUI.Button(new Rect(w * 0.3f , h * 0.47f, w * 0.1f , w *0.1f), RestartTex))
 		{
-			int a = Level_Control.Levelno;
-			switch(a)
+			switch(Level_Control.Levelno)
 			{
 
 					case 0:

@@ -88,8 +88,8 @@ public class AIVanDeliver : MonoBehaviour {
                         TargetTrack = LeftTrack;
                         isSteering = true;
                     } else {
-                        int r = Random.Range(0, 2);
-                        if (r == 1) {
+                        int RandomValue = Random.Range(0, 2);
+                        if (RandomValue == 1) {
                             TargetTrack = LeftTrack;
                             CurrentSpeedHorizontal = -SpeedHorizontal;
                         } else {
@@ -110,13 +110,13 @@ public class AIVanDeliver : MonoBehaviour {
     }
     void SetPosition () {
         if (transform.position.x < LeftTrack) {
-            transform.position = (new Vector3(LeftTrack, transform.position.y, transform.position.z));
+            transform.position = new Vector3(LeftTrack, transform.position.y, transform.position.z);
         }
         if (transform.position.x > RightTrack) {
-            transform.position = (new Vector3(RightTrack, transform.position.y, transform.position.z));
+            transform.position = new Vector3(RightTrack, transform.position.y, transform.position.z);
         }
         if (transform.position.y > PositionY) {
-            transform.position = (new Vector3(transform.position.x, PositionY, transform.position.z));
+            transform.position = new Vector3(transform.position.x, PositionY, transform.position.z);
         }
     }
     void BrakingEffect () {

@@ -166,10 +166,10 @@ public class GUIControl : MonoBehaviour{
 		GUI.skin = ScoreSkin;
 
 		if (isGameOver) {
-			GUI.Label(new Rect((float)(Screen.width/8), Screen.height/2.7f, 300, 300), "Distance Covered: " + (transform.position.z - 100).ToString("F0") + "m");
-			GUI.Label(new Rect((float)(Screen.width/2), Screen.height/2.7f, 300, 300), "Overtake Score: " + ScoreScript.CurrentScore.ToString("F0"));
-			GUI.Label(new Rect((float)(Screen.width/8), Screen.height/2f, 300, 300), "Total Score: " + (ScoreScript.CurrentScore + transform.position.z - 100).ToString("F0"));
-			GUI.Label(new Rect((float)(Screen.width/2), Screen.height/2f, 300, 300), "Best Score: " + PlayerPrefs.GetInt("BestScore", 0));
+			GUI.Label(new Rect(Screen.width/8, Screen.height/2.7f, 300, 300), "Distance Covered: " + (transform.position.z - 100).ToString("F0") + "m");
+			GUI.Label(new Rect(Screen.width/2, Screen.height/2.7f, 300, 300), "Overtake Score: " + ScoreScript.CurrentScore.ToString("F0"));
+			GUI.Label(new Rect(Screen.width/8, Screen.height/2f, 300, 300), "Total Score: " + (ScoreScript.CurrentScore + transform.position.z - 100).ToString("F0"));
+			GUI.Label(new Rect(Screen.width/2, Screen.height/2f, 300, 300), "Best Score: " + PlayerPrefs.GetInt("BestScore", 0));
 		}
 	}
 
